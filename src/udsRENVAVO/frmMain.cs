@@ -1253,7 +1253,7 @@ namespace udsRENVAVO
 
         private void pictureBox1_DoubleClick(object sender, EventArgs e)
         {
-            device.DisconnectTool();
+            device?.DisconnectTool();
             setStartingValues();
         }
 
