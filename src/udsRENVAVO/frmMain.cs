@@ -251,8 +251,8 @@ namespace udsRENVAVO
         private bool cmdErrorList(string command, string variant, string ecuName)
         {
             byte[] durum = new byte[1];
-            progressBar1.Minimum = 0;
-            progressBar1.Value = 0;
+            this.Invoke((MethodInvoker)(() => progressBar1.Minimum = 0));
+            this.Invoke((MethodInvoker)(() => progressBar1.Value = 0));
 
 
             J2534Connection.Iso15765Recv recMessage = new J2534Connection.Iso15765Recv();
@@ -270,7 +270,7 @@ namespace udsRENVAVO
             if (recMessage.e4_Data[0] == 0x59)
             {
                 arızakodlari = ArızaKoduParcala(IlkByteSil(recMessage.e4_Data, 3), 4);  //0.,1.,2.byte silindi.  
-                progressBar1.Maximum = arızakodlari.Count;
+                this.Invoke((MethodInvoker)(() => progressBar1.Maximum = arızakodlari.Count));
                 foreach (byte[] dtc in arızakodlari)
                 {
                     string statusOfDTC = clsConvert.byteToHexString(sonByteGetir(dtc)).Substring(1, 1);
@@ -298,8 +298,9 @@ namespace udsRENVAVO
                     string log = siraNo.ToString() + "\t\t" + ecuName + "\t\t" + statusOfDTC + "\t\t" + strHex + "\t\t" + strDesc;
                     print_header = clsDosya.writeLog(true, log, print_header, ecuName, OrginalVIN, CurrentVIN, HWNumber, SWNumber, variant, SerialNumber);
                     siraNo += 1;
-                    Application.DoEvents();
-                    progressBar1.PerformStep();
+                    if (!this.InvokeRequired)
+                        Application.DoEvents();
+                    this.Invoke((MethodInvoker)(() => progressBar1.PerformStep()));
 
                 }
             }
@@ -326,7 +327,7 @@ namespace udsRENVAVO
                         if ("22F1A0" == command)
                         {
                             OrginalVIN = inputString;
-                            lblOriVIN.Text = OrginalVIN;
+                            this.Invoke((MethodInvoker)(() => lblOriVIN.Text = OrginalVIN));
                         }
                         if ("22F190" == command)
                         {
@@ -554,8 +555,8 @@ namespace udsRENVAVO
         private void scanECU()
         {
             listRow = 1;
-            txtInfo.Text = "";
-            listView1.Items.Clear();
+            this.Invoke((MethodInvoker)(() => txtInfo.Text = ""));
+            this.Invoke((MethodInvoker)(() => listView1.Items.Clear()));
             print_header = false;
             DataTable dt = db.fill_ecuTable(cgwList);
             int ecuNum = dt.Rows.Count;
@@ -565,31 +566,31 @@ namespace udsRENVAVO
                 getVIN();
                 for (int i = 0; i < ecuNum; i++)
                 {
-                    checkAutoScan.Checked = true;
+                    this.Invoke((MethodInvoker)(() => checkAutoScan.Checked = true));
                     string sendId = "18DA" + dt.Rows[i][1].ToString() + "F1";
                     string ReceiveId = "18DAF1" + dt.Rows[i][1].ToString();
                     SendID = Convert.ToUInt32(sendId, 16);
                     RecID = Convert.ToUInt32(ReceiveId, 16);
-                    txtState.Text = "Taranıyor ...";
+                    SetText("Taranıyor ...");
                     if (cihazaBaglan())
                     {
                         Thread.Sleep(maxnumvalues);
                         ecuName = dt.Rows[i][2].ToString();
                         variant = sendCommand22("22 F1 00", "Ecu Variant", false);
-                        txtInfo.Text += " " + dt.Rows[i][2].ToString() + " \t( " + dt.Rows[i][1].ToString() + " )  -->  Bağlandı.\r\n";
+                        this.Invoke((MethodInvoker)(() => txtInfo.Text += " " + dt.Rows[i][2].ToString() + " \t( " + dt.Rows[i][1].ToString() + " )  -->  Bağlandı.\r\n"));
                         AppendTextToView("Aktif", "", dt.Rows[i][2].ToString() + "   ( " + dt.Rows[i][1].ToString() + " )", cozumDosyasi, "Gray");
                         cmdErrorList("190209", variant, ecuName);
-                        txtState.Text = "Taranıyor ...";
+                        SetText("Taranıyor ...");
 
                     }
                     else
                     {
                         AppendTextToView("Pasif", "", dt.Rows[i][2].ToString() + "   ( " + dt.Rows[i][1].ToString() + " )", "", "Gray", "Red");
-                        txtInfo.Text += " " + dt.Rows[i][2].ToString() + " \t( " + dt.Rows[i][1].ToString() + " )  -->  Bağlantı yok.\r\n";
+                        this.Invoke((MethodInvoker)(() => txtInfo.Text += " " + dt.Rows[i][2].ToString() + " \t( " + dt.Rows[i][1].ToString() + " )  -->  Bağlantı yok.\r\n"));
                     }
                 }
-                txtState.Text = "Ready ...";
-                progressBar1.Value = 0;
+                SetText("Ready ...");
+                this.Invoke((MethodInvoker)(() => progressBar1.Value = 0));
             }
             catch (Exception ex)
             {

@@ -60,6 +60,8 @@ namespace udsRENVAVO.Tests
 
         private void AutoScan()
         {
+            // frmMain turns this check off; with it on, a control touched from the scan's worker thread throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Click("btnAutscan");
             Stopwatch watch = Stopwatch.StartNew();
             while (!Get<Button>("btnConnect").Enabled && watch.Elapsed < TimeSpan.FromSeconds(60))
