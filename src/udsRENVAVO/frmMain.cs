@@ -69,7 +69,7 @@ namespace udsRENVAVO
             btnAutscan.Enabled = false;
             btnConnect.Enabled = false;
             btnerrErase.Enabled = false;
-            var assm = (typeof(frmMain).Assembly);
+            var assm = typeof(frmMain).Assembly;
             var name = assm.GetName();
             var ver = name.Version;
             this.Text += "  Version :" + ver;
@@ -250,7 +250,6 @@ namespace udsRENVAVO
         }
         private bool cmdErrorList(string command, string variant, string ecuName)
         {
-            byte[] durum = new byte[1];
             this.Invoke((MethodInvoker)(() => progressBar1.Minimum = 0));
             this.Invoke((MethodInvoker)(() => progressBar1.Value = 0));
 
@@ -320,7 +319,6 @@ namespace udsRENVAVO
                 {
                     if (recMessage.e4_Data[0] == 0x62)
                     {
-                        dataBuffer = new byte[recMessage.e4_Data.Length - commandArray.Length];
                         dataBuffer = IlkByteSil(recMessage.e4_Data, commandArray.Length);
                         string inputString = Encoding.ASCII.GetString(dataBuffer, 0, dataBuffer.Length);
                         command = command.Replace(" ", "").ToUpper();
@@ -348,7 +346,7 @@ namespace udsRENVAVO
                         if ("22F18C" == command)
                         {
 
-                            SerialNumber = clsConvert.byteToHexString(dataBuffer = byteDelimiters(dataBuffer, 0x05, dataBuffer.Length - 5));
+                            dataBuffer = byteDelimiters(dataBuffer, 0x05, dataBuffer.Length - 5);
                             SerialNumber = Encoding.ASCII.GetString(dataBuffer, 0, dataBuffer.Length);
                             inputString = SerialNumber;
                         }
@@ -363,7 +361,7 @@ namespace udsRENVAVO
                         }
                         if (writetxtInfo)
                         {
-                            AppendTextToInfo(text + "\t" + inputString.ToString().ToLower());
+                            AppendTextToInfo(text + "\t" + inputString.ToLower());
                         }
                         return inputString;
                     }
@@ -389,7 +387,6 @@ namespace udsRENVAVO
                     AppendTextToInfo(Encoding.ASCII.GetString(recMessage.e4_Data, 0, recMessage.e4_Data.Length));//Yanıt mesajı
                     if (recMessage.e4_Data[0] == 0x62)
                     {
-                        dataBuffer = new byte[recMessage.e4_Data.Length - commandArray.Length];
                         dataBuffer = IlkByteSil(recMessage.e4_Data, commandArray.Length);
                         string inputString = Encoding.ASCII.GetString(dataBuffer, 0, dataBuffer.Length);
                         command = command.Replace(" ", "").ToUpper();
@@ -420,7 +417,7 @@ namespace udsRENVAVO
 
                         if (baski)
                         {
-                            AppendTextToInfo(text + "\t" + inputString.ToString().ToLower());
+                            AppendTextToInfo(text + "\t" + inputString.ToLower());
                         }
 
                         return inputString;
@@ -486,9 +483,7 @@ namespace udsRENVAVO
             }
             else
             {
-                string recm = Convert.ToString(recMessage.e4_Data[0], 16);
-
-                recm = clsConvert.byteToHexString(recMessage.e4_Data);
+                string recm = clsConvert.byteToHexString(recMessage.e4_Data);
                 AppendTextToView(selectECU, "\t-->\t", recm + " Hata silme işlemi başarısız..(Manuel Deneyiniz...)");
                 return false;
             }
@@ -963,7 +958,7 @@ namespace udsRENVAVO
             SendIso15765(SendID, arrCommand, TxFlag.ISO15765_FRAME_PAD);
         }
 
-        private bool SetCANFilters(uint u32CanRxFilter, uint u32CanTxFilterP = 0, bool FlowControlPadding = true)
+        private bool SetCANFilters(uint u32CanRxFilter, uint u32CanTxFilter = 0, bool FlowControlPadding = true)
         {
             if (!device.IsProtocolOpen)
                 return false;
@@ -971,10 +966,8 @@ namespace udsRENVAVO
 
             try
             {
-                if (u32CanTxFilterP != 0)
+                if (u32CanTxFilter != 0)
                 {
-                    uint u32CanTxFilter = (uint)u32CanTxFilterP;
-
                     MessageFilter msgFilter = new MessageFilter
                     {
                         FilterType = FilterType.FLOW_CONTROL_FILTER,
