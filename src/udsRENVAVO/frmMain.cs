@@ -29,7 +29,7 @@ namespace udsRENVAVO
         private int readTimeOut = 500;
         private string sonucResponse = "";
         private bool print_header = false;
-        private const int maxnumvalues = 100;
+        private const int beklemeSuresi = 100;
         private int siraNo = 1;
         private string strHex = "";
         private string strDesc = "";
@@ -394,22 +394,22 @@ namespace udsRENVAVO
                         {
                             string commandName = inputString;
                         }
-                        Thread.Sleep(maxnumvalues);
+                        Thread.Sleep(beklemeSuresi);
                         if ("222001" == command)
                         {
                             string commandName = inputString;
                         }
-                        Thread.Sleep(maxnumvalues);
+                        Thread.Sleep(beklemeSuresi);
                         if ("222002" == command)
                         {
                             string commandName = inputString;
                         }
-                        Thread.Sleep(maxnumvalues);
+                        Thread.Sleep(beklemeSuresi);
                         if ("222003" == command)
                         {
                             string commandName = inputString;
                         }
-                        Thread.Sleep(maxnumvalues);
+                        Thread.Sleep(beklemeSuresi);
                         if ("222004" == command)
                         {
                             string commandName = inputString;
@@ -569,7 +569,7 @@ namespace udsRENVAVO
                     SetText("Taranıyor ...");
                     if (cihazaBaglan())
                     {
-                        Thread.Sleep(maxnumvalues);
+                        Thread.Sleep(beklemeSuresi);
                         ecuName = dt.Rows[i][2].ToString();
                         variant = sendCommand22("22 F1 00", "Ecu Variant", false);
                         this.Invoke((MethodInvoker)(() => txtInfo.Text += " " + dt.Rows[i][2].ToString() + " \t( " + dt.Rows[i][1].ToString() + " )  -->  Bağlandı.\r\n"));
@@ -691,14 +691,14 @@ namespace udsRENVAVO
         {
             for (int i = 0; i < source.Length; i += 6)
             {
-                byte[] source1 = byteDelimiters(source, i, 6);//parça parça bölüyor
+                byte[] unitRecord = byteDelimiters(source, i, 6);//parça parça bölüyor
 
-                byte[] adr = byteDelimiters(source1, 0, 1);//Gateway Diagnostic Address of Unit
-                byte[] ecuName = byteDelimiters(source1, 1, 4);//Name of Unit
+                byte[] adr = byteDelimiters(unitRecord, 0, 1);//Gateway Diagnostic Address of Unit
+                byte[] ecuName = byteDelimiters(unitRecord, 1, 4);//Name of Unit
                 byte[] installed = byteDelimiters(source, i + 5, 1);//Unit Installed/Diagnostic Capable:,   Status( 1 installed, 0 not-installed)
                 strHex = clsConvert.byteToHexString(installed);
-                int[] strBit = clsConvert.hexStringToBit(strHex);//array of bits, first bit (0) represents ecu installation, second bit (1) represents diagnostic capable                
-                if (strBit[0] == 1)
+                int[] bits = clsConvert.hexStringToBit(strHex);//array of bits, first bit (0) represents ecu installation, second bit (1) represents diagnostic capable                
+                if (bits[0] == 1)
                 {
                     string strADR = clsConvert.byteToHexString(adr).Trim();
                     string strECUName = Encoding.ASCII.GetString(ecuName).Trim();
@@ -741,15 +741,15 @@ namespace udsRENVAVO
 
         private static List<byte[]> ArızaKoduParcala(byte[] source, int chunkSize)
         {
-            List<byte[]> ABuList = new List<byte[]>();
+            List<byte[]> parcalar = new List<byte[]>();
             for (int i = 0; i < source.Length; i += chunkSize)
             {
                 byte[] result = new byte[chunkSize];
                 if (source.Length - i < chunkSize) { result = new byte[source.Length - i]; }
                 Array.Copy(source, i, result, 0, result.Length);
-                ABuList.Add(result);
+                parcalar.Add(result);
             }
-            return ABuList;
+            return parcalar;
         }
         private static byte[] byteDelimiters(byte[] source, int startIndex = 0, int leng = 0)
         {
@@ -1152,7 +1152,7 @@ namespace udsRENVAVO
             listView1.Items.Clear();
             ecuName = cmbEcu.GetItemText(cmbEcu.Items[cmbEcu.SelectedIndex]);
             sendCommandResetEcu("11 01", ecuName);
-            Thread.Sleep(maxnumvalues);
+            Thread.Sleep(beklemeSuresi);
         }
 
         private void checkAutoScan_CheckedChanged(object sender, EventArgs e)
@@ -1226,8 +1226,8 @@ namespace udsRENVAVO
         private void listView1_Click(object sender, EventArgs e)
         {
             txtInfo.Text = "";
-            ListView.SelectedIndexCollection siLocation = listView1.SelectedIndices;
-            foreach (int index in siLocation)
+            ListView.SelectedIndexCollection selectedIndices = listView1.SelectedIndices;
+            foreach (int index in selectedIndices)
             {
                 txtSolver.Text = "";
                 AppendTextToSolver("  Hata Kodu      :  " + listView1.Items[index].SubItems[2].Text + "\r\n");
