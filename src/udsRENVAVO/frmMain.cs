@@ -465,7 +465,7 @@ namespace udsRENVAVO
 
             J2534Connection.Iso15765Recv recMessage = new J2534Connection.Iso15765Recv();
             byte[] commandArray = clsConvert.StringToByteArray("14 FF FF FF");
-            Thread.Sleep(100);
+            Thread.Sleep(beklemeSuresi);
             if (!SendIso15765(SendID, commandArray, TxFlag.ISO15765_FRAME_PAD))
             {
                 return false;
@@ -793,7 +793,7 @@ namespace udsRENVAVO
             try
             {
 
-                if (!StartISO15765(BaudRate.ISO15765, true, 0xFF, 500))
+                if (!StartISO15765(BaudRate.ISO15765, true, 0xFF, (uint)readTimeOut))
                 {
                     return false;
                 }
