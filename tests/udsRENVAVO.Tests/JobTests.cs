@@ -10,7 +10,7 @@ using Xunit;
 
 namespace udsRENVAVO.Tests
 {
-    // The jobs of ../shared/JOBS.md, driven through frmMain as Program opens it, on the default simulated truck.
+    // The program's jobs, driven through frmMain as Program opens it, on the default simulated truck.
     public class JobTests : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
